@@ -117,7 +117,11 @@ namespace UnityEngine
 			return nearest;
 		}
 
-		internal static string Number(float f) { return f.ToString("0.##", CultureInfo.InvariantCulture); }
+		internal static string Number(float f)
+		{
+			var text = f.ToString("0.##", CultureInfo.InvariantCulture);
+			return text == "-0" ? "0" : text;
+		}
 
 		static Vector3 ScreenPoint(GameObject g)
 		{

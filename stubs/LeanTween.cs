@@ -131,7 +131,13 @@ public class LeanTween : MonoBehaviour
 
 	public static LTDescr rotateAround(GameObject obj, Vector3 axis, float degrees, float time)
 	{
-		return Add(obj, time, () => { var from = obj.transform.eulerAngles; return f => obj.transform.eulerAngles = from + axis * (degrees * f); });
+		// Adds only its own turn, so that turns about other axes can run at the same time.
+		float turned = 0;
+		return Add(obj, time, () => f =>
+		{
+			obj.transform.eulerAngles = obj.transform.eulerAngles + axis * (degrees * f - turned);
+			turned = degrees * f;
+		});
 	}
 
 	public static LTDescr rotateAround(GameObject obj, Vector3 axis, float degrees, float time, Hashtable options)
