@@ -267,4 +267,85 @@ public class GameTests
 	{
 		Assert.Equal(new[] { 0f, 360f, 0f }, Vector(Play(2, "wait 1.02", "show"), "LeanTweenLogo", "rotation"));
 	}
+
+	[Fact]
+	public void LevelSelectStoresEachLevelsPeriodAndCount()
+	{
+		var levels = new GameObject("Main Camera").AddComponent<Levels>();
+		foreach (var (level, freq, spiders) in new[] { (8, 0.5f, 30), (100, 0.7f, 1000), (42, 0f, 0) })
+		{
+			PlayerPrefs.SetInt("level", level);
+			PlayerPrefs.SetFloat("freq", 0.7f);
+			PlayerPrefs.SetInt("spider", 10);
+			levels.levelSelect();
+			Assert.Equal(freq, PlayerPrefs.GetFloat("freq"));
+			Assert.Equal(spiders, PlayerPrefs.GetInt("spider"));
+		}
+	}
+
+	[Fact]
+	public void LevelsUnlockOneBeyondTheHighestAndSurvivalAtFifteen()
+	{
+		PlayerPrefs.SetInt("highestLevel", 3);
+		var output = Play(0, "click Level Select", "show");
+		Assert.Contains("button 4 [", output);
+		Assert.DoesNotContain("button 5 [", output);
+		Assert.Equal(12, Count(output, "button lock"));
+		PlayerPrefs.SetInt("highestLevel", 14);
+		Assert.DoesNotContain("Survival Mode", Play(0, "click Level Select", "show"));
+		PlayerPrefs.SetInt("highestLevel", 15);
+		output = Play(0, "click Level Select", "show");
+		Assert.Contains("button Survival Mode", output);
+		Assert.Equal(0, Count(output, "button lock"));
+	}
+
+	[Fact]
+	public void StoreNeedsEnoughXpAndTheTierBefore()
+	{
+		PlayerPrefs.SetInt("xpPointsTotal", 399);
+		PlayerPrefs.SetFloat("hitUpgrade", 1.2f);
+		var output = Play(0, "click Store", "click Cost: 400XP", "click Cost: 600XP", "show");
+		Assert.Equal(0f, PlayerPrefs.GetFloat("bigUpgrade"));
+		Assert.Equal(1.2f, PlayerPrefs.GetFloat("hitUpgrade"));
+		Assert.Equal(399, PlayerPrefs.GetInt("xpPointsTotal"));
+		Assert.Equal(1, Count(output, "button BOUGHT"));
+		Assert.Equal(5, Count(output, "button lock"));
+	}
+
+	[Fact]
+	public void XpCountsOnlyOnTheFirstClearAtADifficultyAndShowsItsStar()
+	{
+		for (int run = 0; run < 2; run++)
+		{
+			Level(15, 0.5f, 1, 1.5f);
+			var output = Play(1, Then(Taps(60), "show"));
+			Assert.Contains("++2XP   Total:2XP", output);
+			Assert.Contains("field You Beat The Last Level!", output);
+			Assert.DoesNotContain("Next Level", output);
+		}
+		Assert.Equal(2, PlayerPrefs.GetInt("xpPointsTotal"));
+		Assert.Matches("label emptyStar.*\n.*label fullStar.*\n.*label emptyStar", Play(0, "click Level Select", "click 15", "show"));
+	}
+
+	[Fact]
+	public void DifficultyScalesTheSpawnPeriodAndCount()
+	{
+		Level(1, 1f, 2, 2f);
+		Assert.Equal(1, Count(Play(1, "wait 0.52", "show"), "object 1(Clone)"));
+		Assert.Contains("++8XP", More(Then(Taps(200), "show")));
+	}
+
+	[Fact]
+	public void UpgradesEnlargeSpidersAndStrengthenTapsAndThePizza()
+	{
+		PlayerPrefs.SetFloat("bigUpgrade", 1.6f);
+		PlayerPrefs.SetFloat("hitUpgrade", 2f);
+		PlayerPrefs.SetFloat("strongUpgrade", 2f);
+		Level(1, 1f, 1, 1f);
+		Assert.Equal(1.6f, Vector(Play(1, "wait 1.05", "show"), "1(Clone)", "scale")[0]);
+		var output = More("tap 1(Clone)", "tap 1(Clone)", "tap bar", "tap bar", "show");
+		Assert.Equal(1, Count(output, "sound: punch"));
+		Assert.DoesNotContain("object 1(Clone)", output);
+		Assert.Equal(0.96f, Vector(output, "bar", "scale")[0], 3);
+	}
 }
