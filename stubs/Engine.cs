@@ -10,7 +10,7 @@ namespace UnityEngine
 {
 	public static class Engine
 	{
-		public const float Step = 1f / 60;
+		const float Step = 1f / 60;
 		internal static readonly List<GameObject> scene = new List<GameObject>();
 		internal static readonly List<GameObject> destroying = new List<GameObject>();
 		internal static int loading = -1;
@@ -48,7 +48,7 @@ namespace UnityEngine
 				if (!script.started) { script.started = true; script.Send("Start"); }
 		}
 
-		public static void Frame()
+		static void Frame()
 		{
 			Time.deltaTime = Step * Time.timeScale;
 			var scripts = scene.SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();

@@ -129,7 +129,6 @@ public class GameTests
 		PlayerPrefs.SetInt("highestLevel", 15);
 		PlayerPrefs.SetFloat("hitUpgrade", 2f);
 		Play(0, "click Options", "click Delete Game");
-		Assert.Equal(0, PlayerPrefs.GetInt("highestLevel"));
 		Assert.Equal(0f, PlayerPrefs.GetFloat("hitUpgrade"));
 		Assert.Equal(-1, PlayerPrefs.GetInt("highestLevel", -1));
 	}
