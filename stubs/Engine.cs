@@ -38,8 +38,10 @@ namespace UnityEngine
 			scene.Clear();
 			loading = -1;
 			builder(n);
-			Start(scene.SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList());
+			Start(Scripts());
 		}
+
+		static List<MonoBehaviour> Scripts() { return scene.SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList(); }
 
 		// Start runs once, before a script's first Update.
 		static void Start(List<MonoBehaviour> scripts)
@@ -51,7 +53,7 @@ namespace UnityEngine
 		static void Frame()
 		{
 			Time.deltaTime = Step * Time.timeScale;
-			var scripts = scene.SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
+			var scripts = Scripts();
 			Start(scripts);
 			if (tap != null && Camera.main != null)
 			{
@@ -76,7 +78,7 @@ namespace UnityEngine
 			gui.Clear();
 			clickSeen = 0;
 			clicked = false;
-			foreach (var script in scene.SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList()) script.Send("OnGUI");
+			foreach (var script in Scripts()) script.Send("OnGUI");
 		}
 
 		internal static void Draw(string kind, string text, Rect rect)
@@ -126,7 +128,7 @@ namespace UnityEngine
 		static Vector3 ScreenPoint(GameObject g)
 		{
 			var v = Camera.main.WorldToViewportPoint(g.transform.position);
-			return new Vector3(v.x * Screen.width, v.y * Screen.height, 0);
+			return new Vector3((float)Math.Round(v.x * Screen.width), (float)Math.Round(v.y * Screen.height), 0);
 		}
 
 		static void Show()
@@ -137,9 +139,10 @@ namespace UnityEngine
 			{
 				var t = g.transform;
 				var texture = g.renderer?.material.mainTexture;
+				var point = Camera.main != null ? ScreenPoint(g) : (Vector3?)null;
 				Console.WriteLine("object " + g.name + " at " + t.position + " rotation " + t.eulerAngles + " scale " + t.localScale
 					+ (texture != null ? " texture " + texture.name : "")
-					+ (Camera.main != null ? " screen " + ScreenPoint(g).x.ToString("0", CultureInfo.InvariantCulture) + " " + ScreenPoint(g).y.ToString("0", CultureInfo.InvariantCulture) : ""));
+					+ (point != null ? " screen " + Number(point.Value.x) + " " + Number(point.Value.y) : ""));
 			}
 		}
 
