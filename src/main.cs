@@ -206,7 +206,7 @@ public class main : MonoBehaviour
 			checkWin ();
 
 		// create a bug of specified type
-		if (timely >= bugPeriod) {
+		if (timely >= bugPeriod && spiderUsed < spiderNum) {
 			getBug ("spider");
 			spiderUsed++;
 			timely = 0;

@@ -130,8 +130,8 @@ public class spiderController : MonoBehaviour {
 				transform.position = new Vector3(transform.position.x+0.5f, transform.position.y, transform.position.z);
 			}
 		}
-		//moving
-		LeanTween.move(gameObject, new Vector3(transform.position.x + xDis, 0.1f, transform.position.z - zDis), 0.01f);
+		//moving: one step of xDis and zDis per sixtieth of a second, none while time is stopped
+		transform.position = new Vector3(transform.position.x + xDis * Time.deltaTime * 60f, 0.1f, transform.position.z - zDis * Time.deltaTime * 60f);
 		
 		// Below 40 percent of the screen height the spider turns once to head at the pizza; it is
 		// not redirected again.

@@ -331,6 +331,7 @@ public class GameTests
 	{
 		Level(1, 1f, 2, 2f);
 		Assert.Equal(1, Count(Play(1, "wait 0.52", "show"), "object 1(Clone)"));
+		Assert.Equal(4, Count(More("wait 3", "show"), "object 1(Clone)"));
 		Assert.Contains("++8XP", More(Then(Taps(200), "show")));
 	}
 
