@@ -178,17 +178,17 @@ public class main : MonoBehaviour
 
 		// Star keys are built as "level" + level number + difficulty name, e.g. "level3hard", and
 		// match the keys written in recordWin.
-		if (PlayerPrefs.GetInt (string.Concat ("level", PlayerPrefs.GetInt ("level"), "easy")) == 1) {
+		if (PlayerPrefs.GetInt ("level" + PlayerPrefs.GetInt ("level") + "easy") == 1) {
 			GUI.Label (new Rect (Screen.width * 0.1f, Screen.height * 0.15f, Screen.width * 0.1f, Screen.height * 0.1f), fullStar);
 		} else {
 			GUI.Label (new Rect (Screen.width * 0.1f, Screen.height * 0.15f, Screen.width * 0.1f, Screen.height * 0.1f), emptyStar);
 		}
-		if (PlayerPrefs.GetInt (string.Concat ("level", PlayerPrefs.GetInt ("level"), "hard")) == 1) {
+		if (PlayerPrefs.GetInt ("level" + PlayerPrefs.GetInt ("level") + "hard") == 1) {
 			GUI.Label (new Rect (Screen.width * 0.35f, Screen.height * 0.15f, Screen.width * 0.1f, Screen.height * 0.1f), fullStar);
 		} else {
 			GUI.Label (new Rect (Screen.width * 0.35f, Screen.height * 0.15f, Screen.width * 0.1f, Screen.height * 0.1f), emptyStar);
 		}
-		if (PlayerPrefs.GetInt (string.Concat ("level", PlayerPrefs.GetInt ("level"), "pro")) == 1) {
+		if (PlayerPrefs.GetInt ("level" + PlayerPrefs.GetInt ("level") + "pro") == 1) {
 			GUI.Label (new Rect (Screen.width * 0.6f, Screen.height * 0.15f, Screen.width * 0.1f, Screen.height * 0.1f), fullStar);
 		} else {
 			GUI.Label (new Rect (Screen.width * 0.6f, Screen.height * 0.15f, Screen.width * 0.1f, Screen.height * 0.1f), emptyStar);
@@ -235,18 +235,18 @@ public class main : MonoBehaviour
 		if (PlayerPrefs.GetFloat ("difficulty") == 1) {
 			// XP is added to the total only the first time a level is beaten at a given
 			// difficulty; replays at the same difficulty add nothing.
-			if (PlayerPrefs.GetInt (string.Concat ("level", PlayerPrefs.GetInt ("level"), "easy")) != 1) {
-				PlayerPrefs.SetInt (string.Concat ("level", PlayerPrefs.GetInt ("level"), "easy"), 1);
+			if (PlayerPrefs.GetInt ("level" + PlayerPrefs.GetInt ("level") + "easy") != 1) {
+				PlayerPrefs.SetInt ("level" + PlayerPrefs.GetInt ("level") + "easy", 1);
 				PlayerPrefs.SetInt ("xpPointsTotal", PlayerPrefs.GetInt ("xpPointsTotal", 0) + PlayerPrefs.GetInt ("xpPoints"));// Count total xp
 			}
 		} else if (PlayerPrefs.GetFloat ("difficulty") == 1.5f) {
-			if (PlayerPrefs.GetInt (string.Concat ("level", PlayerPrefs.GetInt ("level"), "hard")) != 1) {
-				PlayerPrefs.SetInt (string.Concat ("level", PlayerPrefs.GetInt ("level"), "hard"), 1);
+			if (PlayerPrefs.GetInt ("level" + PlayerPrefs.GetInt ("level") + "hard") != 1) {
+				PlayerPrefs.SetInt ("level" + PlayerPrefs.GetInt ("level") + "hard", 1);
 				PlayerPrefs.SetInt ("xpPointsTotal", PlayerPrefs.GetInt ("xpPointsTotal", 0) + PlayerPrefs.GetInt ("xpPoints"));
 			}
 		} else if (PlayerPrefs.GetFloat ("difficulty") == 2) {
-			if (PlayerPrefs.GetInt (string.Concat ("level", PlayerPrefs.GetInt ("level"), "pro")) != 1) {
-				PlayerPrefs.SetInt (string.Concat ("level", PlayerPrefs.GetInt ("level"), "pro"), 1);
+			if (PlayerPrefs.GetInt ("level" + PlayerPrefs.GetInt ("level") + "pro") != 1) {
+				PlayerPrefs.SetInt ("level" + PlayerPrefs.GetInt ("level") + "pro", 1);
 				PlayerPrefs.SetInt ("xpPointsTotal", PlayerPrefs.GetInt ("xpPointsTotal", 0) + PlayerPrefs.GetInt ("xpPoints"));
 			}
 		}
