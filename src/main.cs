@@ -6,7 +6,7 @@ public class main : MonoBehaviour
 	public GameObject spiderObj;
 	private GameObject currentObj;
 	// Level data
-	private Rect toolbarRect = new Rect (Screen.width * 0.1f, Screen.height * 0.1f, Screen.width * 0.8f, Screen.height * 0.85f);
+	private Rect windowRect = new Rect (Screen.width * 0.1f, Screen.height * 0.1f, Screen.width * 0.8f, Screen.height * 0.85f);
 	private int spiderNum;
 	private float bugPeriod;
 	private float timely;
@@ -67,21 +67,21 @@ public class main : MonoBehaviour
 		}
 
 		if (gameLost) {
-			// Each window has its own ID but they all share toolbarRect, so dragging one moves
+			// Each window has its own ID but they all share windowRect, so dragging one moves
 			// them all.
-			toolbarRect = GUI.Window (0, toolbarRect, DoLostBar, "Level Lost!");
+			windowRect = GUI.Window (0, windowRect, DoLostBar, "Level Lost!");
 		}
 		if (gameWon) {
 			// Time.timeScale is forced to 0 on every GUI pass while the win window is up, so only
 			// the buttons that set it back to 1 can resume time.
-			toolbarRect = GUI.Window (1, toolbarRect, DoWinBar, "You Win!" + "\n" + "++" + PlayerPrefs.GetInt ("xpPoints") + "XP" + "   Total:" + PlayerPrefs.GetInt ("xpPointsTotal", 0) + "XP");
+			windowRect = GUI.Window (1, windowRect, DoWinBar, "You Win!" + "\n" + "++" + PlayerPrefs.GetInt ("xpPoints") + "XP" + "   Total:" + PlayerPrefs.GetInt ("xpPointsTotal", 0) + "XP");
 			Time.timeScale = 0;
 		}
 		if (pauseUp) {
-			toolbarRect = GUI.Window (2, toolbarRect, DoPauseBar, "Paused");
+			windowRect = GUI.Window (2, windowRect, DoPauseBar, "Paused");
 		}
 		if (difficultyUp) {
-			toolbarRect = GUI.Window (3, toolbarRect, DoDifficulty, "Difficulty");
+			windowRect = GUI.Window (3, windowRect, DoDifficulty, "Difficulty");
 		}
 		GUI.Box (new Rect (0, Screen.height * 0.9f, Screen.width * 0.2f, Screen.height * 0.1f), "XP: " + PlayerPrefs.GetInt ("xpPoints", 0));
 	}
