@@ -30,7 +30,7 @@ public class main : MonoBehaviour
 		// Configure level
 		bugPeriod = PlayerPrefs.GetFloat ("freq") / PlayerPrefs.GetFloat ("difficulty");
 		// Truncates toward zero, e.g. 5 spiders at Hard (1.5) gives 7, not 7.5.
-		spiderNum = (int)(PlayerPrefs.GetInt ("spider") * (PlayerPrefs.GetFloat ("difficulty")));
+		spiderNum = (int)(PlayerPrefs.GetInt ("spider") * PlayerPrefs.GetFloat ("difficulty"));
 		spiderUsed = 0;
 		gameWon = false;
 		gameLost = false;

@@ -172,7 +172,7 @@ public class spiderController : MonoBehaviour {
 		if (health > 0) audio.PlayOneShot (punchClip);
 		if (health <= 0) {
 			PlayerPrefs.SetInt("xpPoints", PlayerPrefs.GetInt("xpPoints", 0) + xpPoints);
-			GameObject splat = (GameObject)(Instantiate (bloodSplat));
+			GameObject splat = (GameObject)Instantiate (bloodSplat);
 			splat.transform.position = gameObject.transform.position - new Vector3(0, 0.02f, 0);
 			Destroy (gameObject);
 		} 

@@ -17,7 +17,7 @@ public class terrainScript : MonoBehaviour {
 	void OnMouseDown(){
 		mRay = Camera.main.ScreenPointToRay (Input.mousePosition);
 		audio.PlayOneShot (swoosh);
-		GameObject clone = (GameObject)(Instantiate (hitMark));
+		GameObject clone = (GameObject)Instantiate (hitMark);
 		// If the ray hits nothing within 100 units, the mark stays where it was spawned.
 		if (Physics.Raycast (mRay, out hit, 100f)) {
 			clone.transform.position = hit.point + new Vector3(0, 0.1f, 0);
