@@ -224,8 +224,8 @@ public class main : MonoBehaviour
 		
 		// Random.Range with int arguments excludes the upper bound, so this yields 0.1 to 0.8 in
 		// steps of 0.1 and keeps spawns off the screen edges.
-		float number = Random.Range (1, 9) / 10.0f;
-		currentObj.transform.position = camera.ViewportToWorldPoint (new Vector3 (number, 0.99f, 14.5f));
+		float spawnX = Random.Range (1, 9) / 10.0f;
+		currentObj.transform.position = camera.ViewportToWorldPoint (new Vector3 (spawnX, 0.99f, 14.5f));
 	}
 
 	void recordWin ()
