@@ -37,7 +37,7 @@ public class mainGui : MonoBehaviour {
     private Rect tutorialRect = new Rect(Screen.width * .1f, Screen.height * .1f, Screen.width * .8f, Screen.height * .85f);
     private Rect storeRect = new Rect(Screen.width * .1f, Screen.height * .1f, Screen.width * .8f, Screen.height * .85f);
 	/// <summary>
-	/// Only freqSliderValue is read in the shown code. It is the survival spawn interval in
+	/// Of these two, only freqSliderValue is read. It is the survival spawn interval in
 	/// seconds, and the slider clamps it to the 0.1 to 3 range.
 	/// </summary>
 	public float antSliderValue = 100;

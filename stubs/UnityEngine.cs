@@ -1,5 +1,5 @@
 // UnityEngine stand-in: Unity itself is not rebuilt. These are the types and members that the game's
-// scripts, the LeanTween replacement, the player and the start call, with the behaviour the jobs rest
+// scripts, the LeanTween replacement, the player and the start call, with the behaviour the game rests
 // on. The frame loop and the text player that stand in for Unity's screen, mouse and keyboard are in
 // Engine.cs.
 using System;
