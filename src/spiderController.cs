@@ -99,7 +99,7 @@ public class spiderController : MonoBehaviour {
 				gameObject.renderer.material.mainTexture = tex2;
 				currentTex = 2;
 				// Z scale shrinks and grows by 0.05 in alternation so it returns to its size every
-				// four frames.
+				// other walk step.
 				gameObject.transform.localScale -= new Vector3(0, 0, 0.05f);
 			}
 			else if (currentTex == 2) {
