@@ -331,8 +331,10 @@ public class GameTests
 	{
 		Level(1, 1f, 2, 2f);
 		Assert.Equal(1, Count(Play(1, "wait 0.52", "show"), "object 1(Clone)"));
-		Assert.Equal(4, Count(More("wait 3", "show"), "object 1(Clone)"));
 		Assert.Contains("++8XP", More(Then(Taps(200), "show")));
+		// A level sends its count and no more: a second spider would come at 0.5 s.
+		Level(1, 0.25f, 1, 1f);
+		Assert.Equal(1, Count(Play(1, "wait 0.6", "show"), "object 1(Clone)"));
 	}
 
 	[Fact]
